@@ -1,0 +1,165 @@
+using System.Net.Sockets;
+using System.IO;
+using System.Text;
+using MediaRemote.Common;
+
+namespace MediaRemote.Client
+{
+    /// <summary>
+    /// Clase base abstracta que implementa la interfaz del cliente receptor de remoto multimedia.
+    /// </summary>
+    internal abstract class BaseClient : IMediaCommands
+    {
+        #region Impementacion del media remote
+
+        public abstract bool StartClient(object param);
+
+        public abstract void StopClient();
+
+        /// <summary>
+        /// Obtiene e inicializa/reinicializa la subclase de Stream que se usará para la comunicación.
+        /// </summary>
+        /// <returns>La subclase de Stream inicializada que se usará para la comunicación.</returns>
+        protected abstract Stream GetNetworkStream();
+
+        private string executeCommand(bool returns, string name)
+        {
+            return executeCommand(returns, name, new object[] { });
+        }
+
+        private string executeCommand(bool returns, string name, params object[] parameters)
+        {
+            Stream underlyT = GetNetworkStream();
+            StreamReader brR = new StreamReader(underlyT);
+            StreamWriter bwW = new StreamWriter(underlyT);
+            try
+            {
+                StringBuilder command = new StringBuilder();
+                command.Append(name);
+                foreach (object p in parameters)
+                {
+                    command.AppendFormat("{0}{1}", '?', p);
+                }
+
+                bwW.WriteLine(command.ToString());
+                bwW.Flush();
+
+                if (returns)
+                {
+                    string result = null;
+
+                    if (!(underlyT is NetworkStream))
+                    {
+                        try
+                        {
+                            result = brR.ReadLine();
+                        }
+                        //Manejo para evitar que si se reinicia el compu server, devuelva excepción y de que muchas excepciones dejen inusable el cliente+server
+                        catch
+                        {
+                            result = "<NewDataSet><Table1><Name>Bluetooth connection lost</Name><Value></Value></Table1></NewDataSet>";
+                        }
+                    }
+                    else result = brR.ReadLine();
+
+                    return result;
+                }
+                else return null;
+            }
+            finally
+            {
+                underlyT.Close();
+            }
+        }
+
+        #region IMediaCommands Members
+
+        public string TestConnection()
+        {
+            return executeCommand(true, "TestConnection");
+        }
+
+        public string SearchForFile(string name)
+        {
+            return executeCommand(true, "SearchForFile", name);
+        }
+
+        public string GetPlaylist()
+        {
+            return executeCommand(true, "GetPlaylist");
+        }
+
+        public void ClearPlaylist()
+        {
+            executeCommand(false, "ClearPlaylist");
+        }
+
+        public void EnqueInPlaylist(string file)
+        {
+            executeCommand(false, "EnqueInPlaylist", file);
+        }
+
+        public void EnqueInPlaylistAndPlay(string file)
+        {
+            executeCommand(false, "EnqueInPlaylistAndPlay", file);
+        }
+
+        public void ClearPlaylistAndPlay(string file)
+        {
+            executeCommand(false, "ClearPlaylistAndPlay", file);
+        }
+
+        public void PlayItem(string listIndex)
+        {
+            executeCommand(false, "PlayItem", listIndex);
+        }
+
+        public void Pause()
+        {
+            executeCommand(false, "Pause");
+        }
+
+        public void Play()
+        {
+            executeCommand(false, "Play");
+        }
+
+        public void Stop()
+        {
+            executeCommand(false, "Stop");
+        }
+
+        public void Rewind()
+        {
+            executeCommand(false, "Rewind");
+        }
+
+        public void Forward()
+        {
+            executeCommand(false, "Forward");
+        }
+
+        public void PreviousTrack()
+        {
+            executeCommand(false, "PreviousTrack");
+        }
+
+        public void NextTrack()
+        {
+            executeCommand(false, "NextTrack");
+        }
+
+        public void IncreaseVolume()
+        {
+            executeCommand(false, "IncreaseVolume");
+        }
+
+        public void DecreaseVolume()
+        {
+            executeCommand(false, "DecreaseVolume");
+        }
+
+        #endregion
+        #endregion
+    }
+}
