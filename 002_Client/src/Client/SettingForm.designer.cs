@@ -90,7 +90,7 @@ namespace MediaRemote.Client
             // 
             this.button1.Location = new System.Drawing.Point(4, 137);
             this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(225, 20);
+            this.button1.Size = new System.Drawing.Size(225, 22);
             this.button1.TabIndex = 7;
             this.button1.Text = "Test and save settings";
             this.button1.Click += new System.EventHandler(this.button1_Click);
