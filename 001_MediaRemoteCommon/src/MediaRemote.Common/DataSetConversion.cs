@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 
 namespace MediaRemote.Common
 {
@@ -6,7 +7,9 @@ namespace MediaRemote.Common
     {
         public static DataSet ParseFromString(string xml) 
         {
-            return null;
+            DataSet dataSet = new DataSet();
+            dataSet.ReadXml(new StringReader(xml));
+            return dataSet;
         }
     }
 }
