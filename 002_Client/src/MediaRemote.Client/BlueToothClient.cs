@@ -42,7 +42,8 @@ namespace MediaRemote.Client
         /// <returns>El stream de red para usar con el puerto serie como canal de comunicación.</returns>
         protected override Stream GetNetworkStream()
         {
-            if (!_serialPort.IsOpen) _serialPort.Open();
+            _serialPort.Close();
+            _serialPort.Open();
             return _serialPort.BaseStream;
         }
     }
