@@ -34,6 +34,7 @@ namespace MediaRemote.Client.Tests
         private readonly int _master;
         private readonly string _portName;
         private readonly int _slave;
+        private bool _answering;
 
         public BlueToothTests()
         {
@@ -48,7 +49,9 @@ namespace MediaRemote.Client.Tests
         public void Dispose()
         {
             close(_slave);
-            close(_master);
+            // An answering thread closes the terminal itself once no one has the port open, so that its number
+            // isn't taken by another file while the thread still reads and writes it.
+            if (!_answering) close(_master);
         }
 
         /// <summary>
@@ -72,11 +75,13 @@ namespace MediaRemote.Client.Tests
                     write(_master, answer, (IntPtr)answer.Length);
                 }
             }
+            close(_master);
         }
 
         [Fact]
         public void StartClientOverTheSerialPortAndASecondCommandGoesThrough()
         {
+            _answering = true;
             Task.Run(() => AnswerEachLine());
             BlueToothClient client = new BlueToothClient();
 
