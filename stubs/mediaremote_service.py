@@ -25,11 +25,9 @@ VOLUME_STEP = 10
 
 def as_dataset(rows):
     """The service's answer shape: one Table1 a row, Name and Value its columns."""
-    if not rows:
-        return "<NewDataSet />"
-    return "<NewDataSet>%s</NewDataSet>" % "".join(
-        "<Table1><Name>%s</Name><Value>%s</Value></Table1>" % (escape(str(name)), escape(str(value)))
-        for name, value in rows)
+    tables = "".join("<Table1><Name>%s</Name><Value>%s</Value></Table1>" % (escape(str(name)), escape(str(value)))
+                     for name, value in rows)
+    return "<NewDataSet>%s</NewDataSet>" % tables if tables else "<NewDataSet />"
 
 
 class Player:
