@@ -29,9 +29,9 @@ namespace MediaRemote.Client
 
         private string executeCommand(bool returns, string name, params object[] parameters)
         {
-            Stream underlyT = GetNetworkStream();
-            StreamReader brR = new StreamReader(underlyT);
-            StreamWriter bwW = new StreamWriter(underlyT);
+            Stream stream = GetNetworkStream();
+            StreamReader reader = new StreamReader(stream);
+            StreamWriter writer = new StreamWriter(stream);
             try
             {
                 StringBuilder command = new StringBuilder();
@@ -41,18 +41,18 @@ namespace MediaRemote.Client
                     command.AppendFormat("{0}{1}", '?', p);
                 }
 
-                bwW.WriteLine(command.ToString());
-                bwW.Flush();
+                writer.WriteLine(command.ToString());
+                writer.Flush();
 
                 if (returns)
                 {
                     string result = null;
 
-                    if (!(underlyT is NetworkStream))
+                    if (!(stream is NetworkStream))
                     {
                         try
                         {
-                            result = brR.ReadLine();
+                            result = reader.ReadLine();
                         }
                         //Manejo para evitar que si se reinicia el compu server, devuelva excepción y de que muchas excepciones dejen inusable el cliente+server
                         catch
@@ -60,7 +60,7 @@ namespace MediaRemote.Client
                             result = "<NewDataSet><Table1><Name>Bluetooth connection lost</Name><Value></Value></Table1></NewDataSet>";
                         }
                     }
-                    else result = brR.ReadLine();
+                    else result = reader.ReadLine();
 
                     return result;
                 }
@@ -68,7 +68,7 @@ namespace MediaRemote.Client
             }
             finally
             {
-                underlyT.Close();
+                stream.Close();
             }
         }
 
