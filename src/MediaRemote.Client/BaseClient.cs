@@ -38,7 +38,7 @@ namespace MediaRemote.Client
                 command.Append(name);
                 foreach (object p in parameters)
                 {
-                    command.AppendFormat("{0}{1}", '?', p);
+                    command.AppendFormat("{0}{1}", Constants.SPLIT_CHAR, p);
                 }
 
                 writer.WriteLine(command.ToString());

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.IO.Ports;
 using System.IO;
+using MediaRemote.Common;
 
 namespace MediaRemote.Client
 {
@@ -23,7 +24,7 @@ namespace MediaRemote.Client
             _serialPort.WriteTimeout = 2000;
             try
             {
-                return this.TestConnection() == "OK";
+                return this.TestConnection() == Constants.TEST_RESPONSE;
             }
             catch (Exception)
             {

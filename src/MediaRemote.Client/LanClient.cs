@@ -1,6 +1,7 @@
 using System;
 using System.Net.Sockets;
 using System.IO;
+using MediaRemote.Common;
 
 namespace MediaRemote.Client
 {
@@ -22,7 +23,7 @@ namespace MediaRemote.Client
             {
                 //Usando el TestConnection probamos el socket antes de continuar, sabremos si el Service está siendo ejecutado o no. Porque como activador
                 //del socket el cliente por ahora es el encargado, el Service NO está aceptando connections.
-                return (this.TestConnection() == "OK");
+                return (this.TestConnection() == Constants.TEST_RESPONSE);
             }
             catch
             {
