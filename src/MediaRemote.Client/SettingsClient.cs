@@ -6,7 +6,7 @@ namespace MediaRemote.Client
 {
     public class SettingsClient
     {
-        private static string _configPath = string.Format("mediaRemoteSettings.xml");
+        private static string _configPath = "mediaRemoteSettings.xml";
         private static SettingsClient _instance;
 
         internal static SettingsClient Instance
@@ -15,8 +15,7 @@ namespace MediaRemote.Client
             {
                 if (_instance == null)
                 {
-                    SettingsClient settings = new SettingsClient();
-                    _instance = (SettingsClient)settings.Load();
+                    _instance = (SettingsClient)new SettingsClient().Load();
                 }
                 return _instance;
             }
